@@ -6,10 +6,7 @@ namespace UnityEngine
         public string name;
         internal bool destroyed;
 
-        public static void Destroy(Object obj, float t = 0)
-        {
-            Host.destroys.Add((obj, Host.time + t));
-        }
+        public static void Destroy(Object obj, float t = 0) => Host.destroys.Add((obj, Host.time + t));
 
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 
@@ -33,15 +30,9 @@ namespace UnityEngine
         // A destroyed object is false and equal to null, as in Unity.
         public static implicit operator bool(Object obj) => obj is not null && !obj.destroyed;
 
-        public static bool operator ==(Object a, Object b)
-        {
-            return !a || !b ? !a && !b : ReferenceEquals(a, b);
-        }
+        public static bool operator ==(Object a, Object b) => !a || !b ? !a && !b : ReferenceEquals(a, b);
 
-        public static bool operator !=(Object a, Object b)
-        {
-            return !(a == b);
-        }
+        public static bool operator !=(Object a, Object b) => !(a == b);
 
         public override bool Equals(object other) => other is Object obj ? this == obj : other is null && !this;
 

@@ -75,15 +75,9 @@ namespace UnityEngine
             ? File.ReadAllLines(FileName).Select(l => l.Split('=', 2)).ToDictionary(p => p[0], p => p[1])
             : new();
 
-        public static float GetFloat(string key, float defaultValue = 0)
-        {
-            return _values.TryGetValue(key, out var value) ? float.Parse(value, CultureInfo.InvariantCulture) : defaultValue;
-        }
+        public static float GetFloat(string key, float defaultValue = 0) => _values.TryGetValue(key, out var value) ? float.Parse(value, CultureInfo.InvariantCulture) : defaultValue;
 
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            return _values.TryGetValue(key, out var value) ? int.Parse(value, CultureInfo.InvariantCulture) : defaultValue;
-        }
+        public static int GetInt(string key, int defaultValue = 0) => _values.TryGetValue(key, out var value) ? int.Parse(value, CultureInfo.InvariantCulture) : defaultValue;
 
         public static void SetFloat(string key, float value) => Save(key, value.ToString(CultureInfo.InvariantCulture));
 

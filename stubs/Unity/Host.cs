@@ -27,6 +27,7 @@ namespace UnityEngine
         // Starts over with no objects and no scene, as a new run does.
         public static void Reset()
         {
+            objects.ForEach(Kill);
             objects.Clear();
             destroys.Clear();
             Physics2D.contacts.Clear();

@@ -60,9 +60,10 @@ namespace Example
             int frames = 1;
             foreach (var token in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
             {
+                var parts = token.Split('=', 2);
                 try
                 {
-                    frames = Apply(token.Split('=')[0], token.Split('=').Last()) ?? frames;
+                    frames = Apply(parts[0], parts[^1]) ?? frames;
                 }
                 catch (Exception e)
                 {

@@ -56,6 +56,8 @@ namespace Menu
         
             // Volumen de audio
             AudioListener.volume = sliderVolume.value;
+            // The mute image reads this field, which no change event sets for an unchanged slider.
+            sliderValueVolume = sliderVolume.value;
         
             // Comprueba si el volumen está a 0 para cambiar la imagen del altavoz
             SliderIsMute();
@@ -64,7 +66,7 @@ namespace Menu
             sliderBrightness.value = PlayerPrefs.GetFloat("Brightness", 0.5f);
         
             // Brillo del juego
-            panelBrightness.color = new Color(panelBrightness.color.r, panelBrightness.color.g, panelBrightness.color.b, sliderValueBrightness);
+            panelBrightness.color = new Color(panelBrightness.color.r, panelBrightness.color.g, panelBrightness.color.b, sliderBrightness.value);
         
             // Pantalla completa del juego
             toggleFullScreen.isOn = Screen.fullScreen;

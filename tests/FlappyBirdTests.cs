@@ -41,7 +41,7 @@ namespace Tests
             Glide(5);
             var state = Step("space wait=120");
             Assert.Equal("2", state["pipes"]);
-            Assert.Equal(1.5f - 0.75f * 0.02f * 120, Number(state["pipeX"]), 2);
+            Assert.Equal(1.5f - MovePipe.initialSpeed * 0.02f * 120, Number(state["pipeX"]), 2);
             Assert.InRange(Number(state["gapY"]), -0.45f, 0.45f);
             Assert.Equal("5", Step("wait=440")["pipes"]);
         }
@@ -51,7 +51,7 @@ namespace Tests
         {
             Start("FlappyBird");
             Glide(5);
-            MovePipe.IncreaseSpeed(0.75f);
+            MovePipe.IncreaseSpeed(MovePipe.initialSpeed);
             Assert.Equal("3", Step("space wait=120")["pipes"]);
         }
 
